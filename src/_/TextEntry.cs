@@ -1,0 +1,6 @@
+namespace 퍁;
+
+public class TextEntry
+{
+    public string Text { get; set; }
+}
