@@ -29,14 +29,14 @@ public class DataInitializer
     public static void RegisterVersion(팳 e)
     {
 
-        펔.팬 = 퍁.o;
+        펔.팬 = DisplayWordAndSongs.AppGlobals.ProgramAssembly;
         펔.퍺 = WindowsIdentity.GetCurrent().Name;
         펔.퍵 = FormatUserName(펔.퍺);
         펔.퍊 = Environment.MachineName;
-        펔.퍶 = 퍁.펄;
+        펔.퍶 = DisplayWordAndSongs.AppGlobals.AppName;
         펔.퍩 = Path.GetDirectoryName(펔.퍶);
         펔.펠 = Path.GetFileName(펔.퍶);
-        펔.퍄 = 퍁.퍝;
+        펔.퍄 = DisplayWordAndSongs.AppGlobals.VersionInfo;
         펔.퍎 = new FileInfo(펔.퍶);
         펔.퍾 = ComputeFileHash(펔.퍶);
 

@@ -1,0 +1,23 @@
+namespace DisplayWordAndSongs
+{
+    using System;
+    using System.Diagnostics;
+    using System.Reflection;
+    using 퍁;
+
+    public static class Program
+    {
+        [STAThread]
+        public static void Main()
+        {
+            AppGlobals.ProgramAssembly = Assembly.GetExecutingAssembly();
+            AppGlobals.AppName = AppGlobals.ProgramAssembly.Location;
+            AppGlobals.VersionInfo = FileVersionInfo.GetVersionInfo(AppGlobals.AppName);
+
+            팳 e = new 팳();
+
+            DataInitializer.RegisterVersion(e);
+            DataInitializer.InitializeDatabase(e);
+        }
+    }
+}
