@@ -200,23 +200,29 @@ public class DataInitializer
 
         Command = new SQLiteCommand(m.펅(), Connection);
         Command.ExecuteNonQuery();
+        Command.Dispose();
 
         Command = new SQLiteCommand(m.퍮(), Connection);
         Command.ExecuteNonQuery();
+        Command.Dispose();
 
         Command = new SQLiteCommand(m.팹(), Connection);
         Command.ExecuteNonQuery();
+        Command.Dispose();
 
         Command = new SQLiteCommand(m.펡(), Connection);
         Command.ExecuteNonQuery();
+        Command.Dispose();
 
         Command = new SQLiteCommand(m.퍤(), Connection);
         Command.ExecuteNonQuery();
+        Command.Dispose();
 
         SynchronizePreferences(e);
 
         Command = new SQLiteCommand(m.팯(), Connection);
         Command.ExecuteNonQuery();
+        Command.Dispose();
 
         e.퍁(m.펚(), 90);
 
@@ -253,9 +259,11 @@ public class DataInitializer
 
         Command = new SQLiteCommand(m.퍃(), Connection);
         DateTime preferencesModified = Convert.ToDateTime(Command.ExecuteScalar());
+        Command.Dispose();
 
         Command = new SQLiteCommand(m.퍌(), Connection);
         DateTime appsModified = Convert.ToDateTime(Command.ExecuteScalar());
+        Command.Dispose();
 
         DataTable pref = new DataTable();
         DataTable cat = new DataTable();
@@ -337,9 +345,11 @@ public class DataInitializer
 
         Command = new SQLiteCommand(m.펆(), Connection);
         Command.ExecuteNonQuery();
+        Command.Dispose();
 
         Command = new SQLiteCommand(m.퍭(), Connection);
         Command.ExecuteNonQuery();
+        Command.Dispose();
 
         e.퍁(m.팷(), 30);
 
@@ -498,10 +508,12 @@ public class DataInitializer
             Sql = m.펄퍄();
             Command = new SQLiteCommand(Sql, Connection);
             Command.ExecuteNonQuery();
+            Command.Dispose();
 
             Sql = m.펄퍎();
             Command = new SQLiteCommand(Sql, Connection);
             Command.ExecuteNonQuery();
+            Command.Dispose();
 
             e.퍁(m.펄퍾(), 70);
 
