@@ -14,7 +14,7 @@ namespace DisplayWordAndSongs
             AppGlobals.AppName = AppGlobals.ProgramAssembly.Location;
             AppGlobals.VersionInfo = FileVersionInfo.GetVersionInfo(AppGlobals.AppName);
 
-            팳 e = new 팳();
+            ProgressReporter e = new ProgressReporter();
 
             DataInitializer.RegisterVersion(e);
             DataInitializer.InitializeDatabase(e);

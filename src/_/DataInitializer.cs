@@ -26,7 +26,7 @@ public class DataInitializer
     public static String Sql;
     public static DateTime ReferenceDate = DateTime.Parse(m.펄퍴());
 
-    public static void RegisterVersion(팳 e)
+    public static void RegisterVersion(ProgressReporter e)
     {
 
         펔.팬 = DisplayWordAndSongs.AppGlobals.ProgramAssembly;
@@ -40,7 +40,7 @@ public class DataInitializer
         펔.퍎 = new FileInfo(펔.퍶);
         펔.퍾 = ComputeFileHash(펔.퍶);
 
-        e.퍁(m.퍠(), 5);
+        e.Report(m.퍠(), 5);
 
         try
         {
@@ -148,12 +148,12 @@ public class DataInitializer
 
                         if (newVersion.Length > 0)
                         {
-                            e.퍁(m.펃(), 7);
+                            e.Report(m.펃(), 7);
 
                             if (System.Windows.MessageBox.Show(versionInstallMessage, profileInstallBox, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                             {
 
-                                e.퍁(m.퍓(), 8);
+                                e.Report(m.퍓(), 8);
 
                                 if (File.Exists(펔.퍩 + m.퍑())) { File.Delete(펔.퍩 + m.퍑()); }
 
@@ -177,7 +177,7 @@ public class DataInitializer
                         }
                         else
                         {
-                            e.퍁(m.팻(), 7);
+                            e.Report(m.팻(), 7);
                         }
 
                     }
@@ -191,9 +191,9 @@ public class DataInitializer
 
     }
 
-    public static void InitializeDatabase(팳 e)
+    public static void InitializeDatabase(ProgressReporter e)
     {
-        e.퍁(m.펒(), 12);
+        e.Report(m.펒(), 12);
 
         Connection = new SQLiteConnection(m.퍪());
         Connection.Open();
@@ -224,11 +224,11 @@ public class DataInitializer
         Command.ExecuteNonQuery();
         Command.Dispose();
 
-        e.퍁(m.펚(), 90);
+        e.Report(m.펚(), 90);
 
         ScreenManager.LoadScreens();
 
-        e.퍁(m.팵(), 100);
+        e.Report(m.팵(), 100);
 
     }
 
@@ -252,10 +252,10 @@ public class DataInitializer
         }
     }
 
-    private static void SynchronizePreferences(팳 e)
+    private static void SynchronizePreferences(ProgressReporter e)
     {
 
-        e.퍁(m.펛(), 15);
+        e.Report(m.펛(), 15);
 
         Command = new SQLiteCommand(m.퍃(), Connection);
         DateTime preferencesModified = Convert.ToDateTime(Command.ExecuteScalar());
@@ -269,7 +269,7 @@ public class DataInitializer
         DataTable cat = new DataTable();
         DataTable apps = new DataTable();
 
-        e.퍁(m.펙(), 20);
+        e.Report(m.펙(), 20);
 
         try
         {
@@ -351,7 +351,7 @@ public class DataInitializer
         Command.ExecuteNonQuery();
         Command.Dispose();
 
-        e.퍁(m.팷(), 30);
+        e.Report(m.팷(), 30);
 
         using (SQLiteTransaction transaction = Connection.BeginTransaction())
         {
@@ -500,7 +500,7 @@ public class DataInitializer
             }
         }
 
-        e.퍁(m.펄펠(), 50);
+        e.Report(m.펄펠(), 50);
 
         using (SQLiteTransaction transactionToken = Connection.BeginTransaction())
         {
@@ -515,12 +515,12 @@ public class DataInitializer
             Command.ExecuteNonQuery();
             Command.Dispose();
 
-            e.퍁(m.펄퍾(), 70);
+            e.Report(m.펄퍾(), 70);
 
             //Commit the transaction that is complete.
             transactionToken.Commit();
 
-            e.퍁(m.펄패(), 80);
+            e.Report(m.펄패(), 80);
 
         }
     }

@@ -2,9 +2,9 @@ namespace 퍁;
 
 using System;
 
-public class 팳
+public class ProgressReporter
 {
-    public void 퍁(string message, int percent)
+    public void Report(string message, int percent)
     {
         Console.WriteLine(percent + "% " + message);
     }
