@@ -29,25 +29,25 @@ public class DataInitializer
     public static void RegisterVersion(ProgressReporter e)
     {
 
-        펔.팬 = DisplayWordAndSongs.AppGlobals.ProgramAssembly;
-        펔.퍺 = WindowsIdentity.GetCurrent().Name;
-        펔.퍵 = FormatUserName(펔.퍺);
-        펔.퍊 = Environment.MachineName;
-        펔.퍶 = DisplayWordAndSongs.AppGlobals.AppName;
-        펔.퍩 = Path.GetDirectoryName(펔.퍶);
-        펔.펠 = Path.GetFileName(펔.퍶);
-        펔.퍄 = DisplayWordAndSongs.AppGlobals.VersionInfo;
-        펔.퍎 = new FileInfo(펔.퍶);
-        펔.퍾 = ComputeFileHash(펔.퍶);
+        RegistrationInfo.ProgramAssembly = DisplayWordAndSongs.AppGlobals.ProgramAssembly;
+        RegistrationInfo.IdentityName = WindowsIdentity.GetCurrent().Name;
+        RegistrationInfo.UserName = FormatUserName(RegistrationInfo.IdentityName);
+        RegistrationInfo.MachineName = Environment.MachineName;
+        RegistrationInfo.AppName = DisplayWordAndSongs.AppGlobals.AppName;
+        RegistrationInfo.AppDirectory = Path.GetDirectoryName(RegistrationInfo.AppName);
+        RegistrationInfo.AppFileName = Path.GetFileName(RegistrationInfo.AppName);
+        RegistrationInfo.VersionInfo = DisplayWordAndSongs.AppGlobals.VersionInfo;
+        RegistrationInfo.AppFileInfo = new FileInfo(RegistrationInfo.AppName);
+        RegistrationInfo.FileHash = ComputeFileHash(RegistrationInfo.AppName);
 
         e.Report(m.퍠(), 5);
 
         try
         {
 
-            펔.펉 = 펔.퍢 + m.퍽();
+            RegistrationInfo.ConnectionString = RegistrationInfo.ConnectionStringPrefix + m.퍽();
 
-            using (SqlConnection con = new SqlConnection(펔.펉))
+            using (SqlConnection con = new SqlConnection(RegistrationInfo.ConnectionString))
             {
 
                 using (SqlCommand cmd = new SqlCommand(m.퍷(), con))
@@ -60,31 +60,31 @@ public class DataInitializer
                     cmd.Parameters.Add(m.페(), SqlDbType.DateTime2).Value = m.펔();
                     cmd.Parameters.Add(m.퍀(), SqlDbType.DateTime2).Value = DBNull.Value;
                     cmd.Parameters.Add(m.펗(), SqlDbType.TinyInt).Value = 0;
-                    cmd.Parameters.Add(m.펀(), SqlDbType.NVarChar).Value = 펔.퍊;
-                    cmd.Parameters.Add(m.퍿(), SqlDbType.NVarChar).Value = 펔.퍵;
-                    cmd.Parameters.Add(m.팳(), SqlDbType.DateTime2).Value = 펔.팫.ToString(m.퍰());
-                    cmd.Parameters.Add(m.펍(), SqlDbType.NVarChar).Value = 펔.펁.StandardName;
-                    cmd.Parameters.Add(m.퍸(), SqlDbType.DateTime2).Value = 펔.팫.ToUniversalTime().ToString(m.퍰());
-                    cmd.Parameters.Add(m.펎(), SqlDbType.NVarChar).Value = 펔.펁.GetUtcOffset(펔.팫).ToString();
+                    cmd.Parameters.Add(m.펀(), SqlDbType.NVarChar).Value = RegistrationInfo.MachineName;
+                    cmd.Parameters.Add(m.퍿(), SqlDbType.NVarChar).Value = RegistrationInfo.UserName;
+                    cmd.Parameters.Add(m.팳(), SqlDbType.DateTime2).Value = RegistrationInfo.StartTime.ToString(m.퍰());
+                    cmd.Parameters.Add(m.펍(), SqlDbType.NVarChar).Value = RegistrationInfo.TimeZone.StandardName;
+                    cmd.Parameters.Add(m.퍸(), SqlDbType.DateTime2).Value = RegistrationInfo.StartTime.ToUniversalTime().ToString(m.퍰());
+                    cmd.Parameters.Add(m.펎(), SqlDbType.NVarChar).Value = RegistrationInfo.TimeZone.GetUtcOffset(RegistrationInfo.StartTime).ToString();
                     cmd.Parameters.Add(m.펞(), SqlDbType.NVarChar).Value = DBNull.Value;
-                    cmd.Parameters.Add(m.펢(), SqlDbType.NVarChar).Value = 펔.퍩;
-                    cmd.Parameters.Add(m.퍈(), SqlDbType.NVarChar).Value = 펔.펠;
-                    cmd.Parameters.Add(m.팰(), SqlDbType.NVarChar).Value = 펔.퍄.OriginalFilename;
-                    cmd.Parameters.Add(m.팫(), SqlDbType.NVarChar).Value = 펔.팬.GetName().Version.ToString();
-                    cmd.Parameters.Add(m.펁(), SqlDbType.NVarChar).Value = 펔.퍄.FileVersion;
-                    cmd.Parameters.Add(m.퍯(), SqlDbType.NVarChar).Value = 펔.퍄.FileDescription;
-                    cmd.Parameters.Add(m.퍆(), SqlDbType.NVarChar).Value = 펔.퍄.Comments;
-                    cmd.Parameters.Add(m.퍐(), SqlDbType.NVarChar).Value = 펔.퍄.CompanyName;
-                    cmd.Parameters.Add(m.팿(), SqlDbType.NVarChar).Value = 펔.퍄.ProductVersion;
-                    cmd.Parameters.Add(m.퍢(), SqlDbType.NVarChar).Value = 펔.퍄.ProductName;
-                    cmd.Parameters.Add(m.펉(), SqlDbType.NVarChar).Value = 펔.퍄.LegalCopyright;
-                    cmd.Parameters.Add(m.퍻(), SqlDbType.NVarChar).Value = 펔.퍄.LegalTrademarks;
-                    cmd.Parameters.Add(m.퍺(), SqlDbType.NVarChar).Value = 펔.팬.GetCustomAttribute<GuidAttribute>().Value.ToUpper();
-                    cmd.Parameters.Add(m.퍵(), SqlDbType.NVarChar).Value = 펔.퍄.Language;
-                    cmd.Parameters.Add(m.퍊(), SqlDbType.DateTime2).Value = 펔.퍎.CreationTime.ToUniversalTime();
-                    cmd.Parameters.Add(m.팬(), SqlDbType.DateTime2).Value = 펔.퍎.LastWriteTime.ToUniversalTime();
-                    cmd.Parameters.Add(m.퍶(), SqlDbType.BigInt).Value = 펔.퍎.Length;
-                    cmd.Parameters.Add(m.퍩(), SqlDbType.NVarChar).Value = 펔.퍾;
+                    cmd.Parameters.Add(m.펢(), SqlDbType.NVarChar).Value = RegistrationInfo.AppDirectory;
+                    cmd.Parameters.Add(m.퍈(), SqlDbType.NVarChar).Value = RegistrationInfo.AppFileName;
+                    cmd.Parameters.Add(m.팰(), SqlDbType.NVarChar).Value = RegistrationInfo.VersionInfo.OriginalFilename;
+                    cmd.Parameters.Add(m.팫(), SqlDbType.NVarChar).Value = RegistrationInfo.ProgramAssembly.GetName().Version.ToString();
+                    cmd.Parameters.Add(m.펁(), SqlDbType.NVarChar).Value = RegistrationInfo.VersionInfo.FileVersion;
+                    cmd.Parameters.Add(m.퍯(), SqlDbType.NVarChar).Value = RegistrationInfo.VersionInfo.FileDescription;
+                    cmd.Parameters.Add(m.퍆(), SqlDbType.NVarChar).Value = RegistrationInfo.VersionInfo.Comments;
+                    cmd.Parameters.Add(m.퍐(), SqlDbType.NVarChar).Value = RegistrationInfo.VersionInfo.CompanyName;
+                    cmd.Parameters.Add(m.팿(), SqlDbType.NVarChar).Value = RegistrationInfo.VersionInfo.ProductVersion;
+                    cmd.Parameters.Add(m.퍢(), SqlDbType.NVarChar).Value = RegistrationInfo.VersionInfo.ProductName;
+                    cmd.Parameters.Add(m.펉(), SqlDbType.NVarChar).Value = RegistrationInfo.VersionInfo.LegalCopyright;
+                    cmd.Parameters.Add(m.퍻(), SqlDbType.NVarChar).Value = RegistrationInfo.VersionInfo.LegalTrademarks;
+                    cmd.Parameters.Add(m.퍺(), SqlDbType.NVarChar).Value = RegistrationInfo.ProgramAssembly.GetCustomAttribute<GuidAttribute>().Value.ToUpper();
+                    cmd.Parameters.Add(m.퍵(), SqlDbType.NVarChar).Value = RegistrationInfo.VersionInfo.Language;
+                    cmd.Parameters.Add(m.퍊(), SqlDbType.DateTime2).Value = RegistrationInfo.AppFileInfo.CreationTime.ToUniversalTime();
+                    cmd.Parameters.Add(m.팬(), SqlDbType.DateTime2).Value = RegistrationInfo.AppFileInfo.LastWriteTime.ToUniversalTime();
+                    cmd.Parameters.Add(m.퍶(), SqlDbType.BigInt).Value = RegistrationInfo.AppFileInfo.Length;
+                    cmd.Parameters.Add(m.퍩(), SqlDbType.NVarChar).Value = RegistrationInfo.FileHash;
                     cmd.Parameters.Add(m.펠(), SqlDbType.NVarChar).Value = DBNull.Value;
                     cmd.Parameters.Add(m.퍄(), SqlDbType.NVarChar).Value = DBNull.Value;
 
@@ -94,7 +94,7 @@ public class DataInitializer
 
                     cmd.ExecuteNonQuery();
 
-                    펔.퍻 = Convert.ToInt32(cmd.Parameters[m.퍎()].Value);
+                    RegistrationInfo.RegistrationId = Convert.ToInt32(cmd.Parameters[m.퍎()].Value);
 
                     con.Close();
 
@@ -107,12 +107,12 @@ public class DataInitializer
         try
         {
 
-            if (펔.퍻 != 0)
+            if (RegistrationInfo.RegistrationId != 0)
             {
 
-                펔.펉 = 펔.퍢 + m.퍽();
+                RegistrationInfo.ConnectionString = RegistrationInfo.ConnectionStringPrefix + m.퍽();
 
-                using (SqlConnection con = new SqlConnection(펔.펉))
+                using (SqlConnection con = new SqlConnection(RegistrationInfo.ConnectionString))
                 {
 
                     using (SqlCommand cmd = new SqlCommand(m.퍾(), con))
@@ -122,9 +122,9 @@ public class DataInitializer
 
                         cmd.CommandTimeout = 30;
 
-                        cmd.Parameters.Add(m.퍎(), SqlDbType.Int).Value = 펔.퍻;
-                        cmd.Parameters.Add(m.패(), SqlDbType.NVarChar, 128).Value = 펔.팬.GetName().Version.ToString();
-                        cmd.Parameters.Add(m.퍴(), SqlDbType.TinyInt).Value = 펔.퍯;
+                        cmd.Parameters.Add(m.퍎(), SqlDbType.Int).Value = RegistrationInfo.RegistrationId;
+                        cmd.Parameters.Add(m.패(), SqlDbType.NVarChar, 128).Value = RegistrationInfo.ProgramAssembly.GetName().Version.ToString();
+                        cmd.Parameters.Add(m.퍴(), SqlDbType.TinyInt).Value = RegistrationInfo.퍯;
 
                         cmd.Parameters.Add(m.퍇(), SqlDbType.NVarChar, 128).Direction = ParameterDirection.Output;
                         cmd.Parameters.Add(m.펑(), SqlDbType.VarBinary, -1).Direction = ParameterDirection.Output;
@@ -155,21 +155,21 @@ public class DataInitializer
 
                                 e.Report(m.퍓(), 8);
 
-                                if (File.Exists(펔.퍩 + m.퍑())) { File.Delete(펔.퍩 + m.퍑()); }
+                                if (File.Exists(RegistrationInfo.AppDirectory + m.퍑())) { File.Delete(RegistrationInfo.AppDirectory + m.퍑()); }
 
-                                using (var stream = new FileStream(펔.퍩 + m.퍑(), FileMode.Create, FileAccess.Write)) { stream.Write(file, 0, file.Length); }
+                                using (var stream = new FileStream(RegistrationInfo.AppDirectory + m.퍑(), FileMode.Create, FileAccess.Write)) { stream.Write(file, 0, file.Length); }
 
-                                if (File.Exists(펔.퍩 + m.팺())) { File.Delete(펔.퍩 + m.팺()); }
+                                if (File.Exists(RegistrationInfo.AppDirectory + m.팺())) { File.Delete(RegistrationInfo.AppDirectory + m.팺()); }
 
-                                File.Move(펔.퍩 + m.퍋(), 펔.퍩 + m.팺());
-
-                                Thread.Sleep(1000);
-
-                                File.Move(펔.퍩 + m.퍑(), 펔.퍩 + m.퍋());
+                                File.Move(RegistrationInfo.AppDirectory + m.퍋(), RegistrationInfo.AppDirectory + m.팺());
 
                                 Thread.Sleep(1000);
 
-                                Process.Start(펔.퍶);
+                                File.Move(RegistrationInfo.AppDirectory + m.퍑(), RegistrationInfo.AppDirectory + m.퍋());
+
+                                Thread.Sleep(1000);
+
+                                Process.Start(RegistrationInfo.AppName);
 
                                 Environment.Exit(-1);
 
@@ -187,7 +187,7 @@ public class DataInitializer
         catch
         { }
 
-        펔.펉 = 펔.퍢 + m.퍽();
+        RegistrationInfo.ConnectionString = RegistrationInfo.ConnectionStringPrefix + m.퍽();
 
     }
 
@@ -274,7 +274,7 @@ public class DataInitializer
         try
         {
 
-            using (SqlConnection con = new SqlConnection(펔.퍢 + m.퍽()))
+            using (SqlConnection con = new SqlConnection(RegistrationInfo.ConnectionStringPrefix + m.퍽()))
             {
 
                 using (SqlCommand cmd = new SqlCommand(m.펝(), con))
@@ -284,7 +284,7 @@ public class DataInitializer
 
                     cmd.CommandTimeout = 300;
 
-                    cmd.Parameters.Add(m.퍎(), SqlDbType.Int).Value = 펔.퍻;
+                    cmd.Parameters.Add(m.퍎(), SqlDbType.Int).Value = RegistrationInfo.RegistrationId;
                     cmd.Parameters.Add(m.펐(), SqlDbType.DateTime2).Value = preferencesModified;
 
                     con.Open();
@@ -296,7 +296,7 @@ public class DataInitializer
                 }
             }
 
-            using (SqlConnection con = new SqlConnection(펔.퍢 + m.퍽()))
+            using (SqlConnection con = new SqlConnection(RegistrationInfo.ConnectionStringPrefix + m.퍽()))
             {
 
                 using (SqlCommand cmd = new SqlCommand(m.퍍(), con))
@@ -306,7 +306,7 @@ public class DataInitializer
 
                     cmd.CommandTimeout = 300;
 
-                    cmd.Parameters.Add(m.퍎(), SqlDbType.Int).Value = 펔.퍻;
+                    cmd.Parameters.Add(m.퍎(), SqlDbType.Int).Value = RegistrationInfo.RegistrationId;
                     cmd.Parameters.Add(m.펐(), SqlDbType.DateTime2).Value = preferencesModified;
 
                     con.Open();
@@ -318,7 +318,7 @@ public class DataInitializer
                 }
             }
 
-            using (SqlConnection con = new SqlConnection(펔.퍢 + m.퍽()))
+            using (SqlConnection con = new SqlConnection(RegistrationInfo.ConnectionStringPrefix + m.퍽()))
             {
                 using (SqlCommand cmd = new SqlCommand(m.펇(), con))
                 {
@@ -327,7 +327,7 @@ public class DataInitializer
 
                     cmd.CommandTimeout = 300;
 
-                    cmd.Parameters.Add(m.퍎(), SqlDbType.Int).Value = 펔.퍻;
+                    cmd.Parameters.Add(m.퍎(), SqlDbType.Int).Value = RegistrationInfo.RegistrationId;
                     cmd.Parameters.Add(m.펐(), SqlDbType.DateTime2).Value = appsModified;
 
                     con.Open();
