@@ -3,7 +3,6 @@ namespace DisplayWordAndSongs
     using System;
     using System.Diagnostics;
     using System.Reflection;
-    using 퍁;
 
     public static class Program
     {

@@ -1,4 +1,4 @@
-namespace 퍁;
+namespace DisplayWordAndSongs;
 
 using System;
 using System.Diagnostics;
