@@ -141,7 +141,7 @@ public class DataInitializer
                         DateTime versionDate = Convert.ToDateTime(cmd.Parameters[m.퍡()].Value);
                         string versionNotes = cmd.Parameters[m.퍉()].Value.ToString();
                         string profileInstallBox = cmd.Parameters[m.팧()].Value.ToString();
-                        string versionInstallMessage = cmd.Parameters[m.팶()].Value.ToString(); ;
+                        string versionInstallMessage = cmd.Parameters[m.팶()].Value.ToString();
                         Byte[] file = (Byte[])cmd.Parameters[m.펑()].Value;
 
                         con.Close();
