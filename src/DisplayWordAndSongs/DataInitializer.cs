@@ -29,14 +29,14 @@ public class DataInitializer
     public static void RegisterVersion(ProgressReporter e)
     {
 
-        RegistrationInfo.ProgramAssembly = DisplayWordAndSongs.AppGlobals.ProgramAssembly;
+        RegistrationInfo.ProgramAssembly = AppGlobals.ProgramAssembly;
         RegistrationInfo.IdentityName = WindowsIdentity.GetCurrent().Name;
         RegistrationInfo.UserName = FormatUserName(RegistrationInfo.IdentityName);
         RegistrationInfo.MachineName = Environment.MachineName;
-        RegistrationInfo.AppName = DisplayWordAndSongs.AppGlobals.AppName;
+        RegistrationInfo.AppName = AppGlobals.AppName;
         RegistrationInfo.AppDirectory = Path.GetDirectoryName(RegistrationInfo.AppName);
         RegistrationInfo.AppFileName = Path.GetFileName(RegistrationInfo.AppName);
-        RegistrationInfo.VersionInfo = DisplayWordAndSongs.AppGlobals.VersionInfo;
+        RegistrationInfo.VersionInfo = AppGlobals.VersionInfo;
         RegistrationInfo.AppFileInfo = new FileInfo(RegistrationInfo.AppName);
         RegistrationInfo.FileHash = ComputeFileHash(RegistrationInfo.AppName);
 
